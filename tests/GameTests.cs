@@ -47,10 +47,11 @@ public class GameTests
         Assert.NotNull(GameObject.Find("Player"));
 
         Host.Load(0);
+        TextWriter console = Console.Out;
         var output = new StringWriter();
         Console.SetOut(output);
         GameObject.Find("Manager").GetComponent<Manager>().Quit();
-        Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
+        Console.SetOut(console);
         Assert.True(Host.Quitting);
         Assert.Contains("Quit!", output.ToString());
         Host.Quitting = false;
