@@ -22,7 +22,7 @@ public class AeroliteGenerator : MonoBehaviour
         if (timeA <= 0)
         {
             int a = Random.Range(0, 3);
-            timeA = Random.Range(2, 5) + Random.Range(0, 5) * 0.1f; ;
+            timeA = Random.Range(2, 5) + Random.Range(0, 5) * 0.1f;
             Instantiate(Aerolite[a], Position(), Rotation());
         }
     }

@@ -21,7 +21,7 @@ public class CometGenerator : MonoBehaviour
         if (timeA <= 0)
         {
             int a = Random.Range(0, 2);
-            timeA = Random.Range(4, 10) + Random.Range(0, 5) * 0.1f; ;
+            timeA = Random.Range(4, 10) + Random.Range(0, 5) * 0.1f;
             Instantiate(Comet[a], Position(), Rotation());
         }
     }

@@ -24,7 +24,7 @@ public class EnemyGenerator : MonoBehaviour
         if(timeA <= 0)
         {
             int a = Random.Range(0, 6);
-            timeA = Random.Range(2, 4) + Random.Range(0, 10) * 0.1f; ;
+            timeA = Random.Range(2, 4) + Random.Range(0, 10) * 0.1f;
             Instantiate(Enemies[a], Position(), Rotation());
             if(timeA >= 0.16f)
             {

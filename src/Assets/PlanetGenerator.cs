@@ -22,7 +22,7 @@ public class PlanetGenerator : MonoBehaviour
         if (timeA <= 0)
         {
             int a = Random.Range(0, 4);
-            timeA = Random.Range(8, 12) + Random.Range(0, 5) * 0.1f; ;
+            timeA = Random.Range(8, 12) + Random.Range(0, 5) * 0.1f;
             Instantiate(Planets[a], Position(), Rotation());
         }
     }
