@@ -30,18 +30,15 @@ public class PlayerShooter : MonoBehaviour
         Reloadtime -= Time.deltaTime;
         if (Input.GetKey("space")){
             if (time <= 0){
-                if (time <= 0)
+                if (ammo >= 2)
                 {
-                    if (ammo >= 2)
-                    {
-                        time = 0.2f;
-                        audioSource.PlayOneShot(shot, shotVolume);
-                        GameObject left = Instantiate(Bullet, transform.position, Rotation());
-                        GameObject right = Instantiate(Bullet, transform.position, Rotation());
-                        left.transform.Translate(-0.3f, 0, 0);
-                        right.transform.Translate(0.3f, 0, 0);
-                        ammo = ammo - 2;
-                    }
+                    time = 0.2f;
+                    audioSource.PlayOneShot(shot, shotVolume);
+                    GameObject left = Instantiate(Bullet, transform.position, Rotation());
+                    GameObject right = Instantiate(Bullet, transform.position, Rotation());
+                    left.transform.Translate(-0.3f, 0, 0);
+                    right.transform.Translate(0.3f, 0, 0);
+                    ammo = ammo - 2;
                 }
             }
         }
