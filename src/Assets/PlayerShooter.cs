@@ -9,7 +9,7 @@ public class PlayerShooter : MonoBehaviour
     public AudioClip shot;
     public float shotVolume;
     public float Reloadtime = 0.15f;
-    private GameObject aMMO;
+    private GameObject ammoText;
     private GameObject Canvas;
     private int a;
     private AudioSource audioSource;
@@ -19,7 +19,7 @@ public class PlayerShooter : MonoBehaviour
     {
         Canvas = GameObject.Find("Canvas");
         a = Random.Range(0, 4);
-        aMMO = Canvas.transform.GetChild(2).gameObject;
+        ammoText = Canvas.transform.GetChild(2).gameObject;
         audioSource = GetComponent<AudioSource>();
     }
 
@@ -50,7 +50,7 @@ public class PlayerShooter : MonoBehaviour
                 ammo++;
             }
         }
-        aMMO.GetComponent<TMPro.TextMeshProUGUI>().text = aMMO.GetComponent<TMPro.TextMeshProUGUI>().text.Substring(0, 5) + " " + ammo;
+        ammoText.GetComponent<TMPro.TextMeshProUGUI>().text = ammoText.GetComponent<TMPro.TextMeshProUGUI>().text.Substring(0, 5) + " " + ammo;
     }
 
     Quaternion Rotation()
