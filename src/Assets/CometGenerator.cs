@@ -36,7 +36,6 @@ public class CometGenerator : MonoBehaviour
 
     Quaternion Rotation()
     {
-        Quaternion rotation = Quaternion.Euler(0, 0, 0);
-        return rotation;
+        return Quaternion.Euler(0, 0, 0);
     }
 }

@@ -24,7 +24,6 @@ public class EnemyAttackModA : MonoBehaviour
 
     Quaternion Rotation()
     {
-        Quaternion rotation = Quaternion.Euler(0, 0, 0);
-        return rotation;
+        return Quaternion.Euler(0, 0, 0);
     }
 }

@@ -34,7 +34,6 @@ public class EnemyAttackModB : MonoBehaviour
 
     Quaternion Rotation()
     {
-        Quaternion rotation = Quaternion.Euler(0, 0, 0);
-        return rotation;
+        return Quaternion.Euler(0, 0, 0);
     }
 }

@@ -59,7 +59,6 @@ public class EnemyGenerator : MonoBehaviour
 
     Quaternion Rotation()
     {
-        Quaternion rotation = Quaternion.Euler(0, 0, 0);
-        return rotation;
+        return Quaternion.Euler(0, 0, 0);
     }
 }

@@ -37,7 +37,6 @@ public class PlanetGenerator : MonoBehaviour
 
     Quaternion Rotation()
     {
-        Quaternion rotation = Quaternion.Euler(0, 0, Random.Range(0, 360));
-        return rotation;
+        return Quaternion.Euler(0, 0, Random.Range(0, 360));
     }
 }

@@ -55,7 +55,6 @@ public class PlayerShooter : MonoBehaviour
 
     Quaternion Rotation()
     {
-        Quaternion rotation = Quaternion.Euler(0, 0, 0);
-        return rotation;
+        return Quaternion.Euler(0, 0, 0);
     }
 }
